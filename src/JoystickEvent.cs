@@ -51,6 +51,7 @@ public class JoystickEvent : MonoBehaviour
 		aimSightVec3.y = Screen.height * 0.5f;
 		aimSightVec3.z = 0;
 
+		FingerGestures.OnFingerMove += FingerGestures_OnFingerMove;
 	}
 	void Update()
 	{
