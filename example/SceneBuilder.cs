@@ -21,6 +21,7 @@ public static class SceneBuilder
 		MessengerInternal.eventTable.Clear();
 		TutorialManager.TutorialIndex = 0;
 		UIGameIn.isAutoShoot = false;
+		Player.isPressedFire = false;
 
 		GameObject scene = new GameObject("Scene");
 		scene.SetActive(false);
