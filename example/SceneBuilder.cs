@@ -108,7 +108,7 @@ public static class SceneBuilder
 
 		BuildStore(scene);
 		BuildPlane(scene);
-		GameObject result = Make("ResultCoins", scene);
+		GameObject result = Make("Result", scene);
 		Label("ResultCoins", result).text = "300";
 		result.transform.Find("ResultCoins").gameObject.AddComponent<NumberBeat>();
 		result.SetActive(false);

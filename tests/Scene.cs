@@ -28,6 +28,8 @@ static class Scene
 
 	public static void Drag(float fromX, float fromY, float toX, float toY)
 	{
+		Host.SetMouse(new Vector2(fromX, fromY), false);
+		Host.Step();
 		Host.SetMouse(new Vector2(fromX, fromY), true);
 		Host.Step();
 		Host.SetMouse(new Vector2(toX, toY), true);
