@@ -136,7 +136,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : class { return components.OfType<T>().FirstOrDefault(); }
 
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		/// <summary>Calls the named method on every behaviour of this object, with the value if it takes one.</summary>
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
@@ -144,7 +143,6 @@ namespace UnityEngine
 				Host.Call(b, methodName, value);
 		}
 
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
 		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			for (Transform t = transform; t != null; t = t.parent)
@@ -168,7 +166,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
-		public void SendMessage(string methodName, object value = null) { owner.SendMessage(methodName, value); }
 		public void SendMessageUpwards(string methodName, SendMessageOptions options) { owner.SendMessageUpwards(methodName, null, options); }
 		public void SendMessageUpwards(string methodName, object value = null) { owner.SendMessageUpwards(methodName, value); }
 	}
