@@ -62,13 +62,6 @@ namespace UnityEngine
 					if (f.IsDefined(typeof(NonSerializedAttribute))) continue;
 					object v = f.GetValue(from);
 					if (v is Object o && map.ContainsKey(o)) v = map[o];
-					else if (v is Object[] array && array.Any(e => e != null && map.ContainsKey(e)))
-					{
-						var copied = (Object[])array.Clone();
-						for (int i = 0; i < copied.Length; i++)
-							if (copied[i] != null && map.ContainsKey(copied[i])) copied[i] = map[copied[i]];
-						v = copied;
-					}
 					f.SetValue(to, v);
 				}
 		}
