@@ -6,6 +6,8 @@ public class JoystickEvent : MonoBehaviour
 {
 	private bool isFingerMove = true;
 
+	private int joystickFingerId = -1;//摇杆的手指
+
 	public GUITexture JoystickBgImg;
 
 	public GUITexture JoyStickImg;
@@ -58,8 +60,16 @@ public class JoystickEvent : MonoBehaviour
 		for(int i = 0;i < Input.touchCount;++i)
 		{
 			Touch tempTouch = Input.GetTouch(i);
-            // Only touches in the bottom-left area set up the joystick.
-            if (tempTouch.position.x <= JoyStickXMax)
+            // Only touches in the bottom-left area set up the joystick; the end of that finger
+            // puts it away wherever it is lifted.
+            if (tempTouch.phase == TouchPhase.Ended && tempTouch.fingerId == joystickFingerId)
+            {
+                JoystickBgImg.gameObject.SetActive(false);
+                JoyStickImg.gameObject.SetActive(false);
+                JoystickS.ResetJoystick();
+                joystickFingerId = -1;
+            }
+            else if (tempTouch.position.x <= JoyStickXMax)
             {
                 
                 if (tempTouch.position.y <= yMaxV)
@@ -81,15 +91,10 @@ public class JoystickEvent : MonoBehaviour
                         JoyStickImg.pixelInset = edit;
 
                         JoystickS.JoystickAdjust();
+                        joystickFingerId = tempTouch.fingerId;
                         JoystickBgImg.gameObject.SetActive(true);
                         JoyStickImg.gameObject.SetActive(true);
 
-                    }
-                    else if (tempTouch.phase == TouchPhase.Ended)
-                    {
-                        JoystickBgImg.gameObject.SetActive(false);
-                        JoyStickImg.gameObject.SetActive(false);
-                        JoystickS.ResetJoystick();
                     }
                 }
                 
@@ -163,6 +168,7 @@ public class JoystickEvent : MonoBehaviour
 
     void FingerGestures_OnFingerMove(DragGesture gesture)
     {
+        if (!isFingerMove) return;
         if (GameController.isMouseOverUI) return;
 
         if (!GameController.playerController || Data.YouxiZhuangTai != Data.GState.GAME_PLAY)//非游戏阶段，角色控制器不存在

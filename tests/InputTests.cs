@@ -47,6 +47,13 @@ public class InputTests
 		Assert.Null(GameObject.Find("JoystickBG"));
 		Assert.False(thumb.gameObject.activeSelf);
 		Assert.Equal(new Rect(75, 75, 50, 50), thumb.pixelInset);
+
+		// The joystick's finger lifted outside the corner puts it away too.
+		Host.SetTouches(new Touch(new Vector2(100, 100), TouchPhase.Began));
+		Host.Step();
+		Host.SetTouches(new Touch(new Vector2(500, 300), TouchPhase.Ended));
+		Host.Step();
+		Assert.False(thumb.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -62,7 +69,7 @@ public class InputTests
 	}
 
 	[Fact]
-	public void NoLookOutsideTheZoneOverTheJoystickOrOutsideTheGame()
+	public void NoLookOutsideTheZoneOverTheJoystickWhileDisabledOrOutsideTheGame()
 	{
 		Scene.StartLevel(1);
 		Quaternion view = Camera.main.transform.rotation;
@@ -72,6 +79,10 @@ public class InputTests
 		GameObject.Find("BG").transform.position = new Vector3(500, 240, 0);
 		Scene.Drag(490, 240, 520, 240);
 		GameObject.Find("BG").transform.position = new Vector3(80, 80, 0);
+		JoystickEvent look = GameObject.Find("JoystickEvent").GetComponent<JoystickEvent>();
+		look.FingerMoveDisable();
+		Scene.Drag(400, 240, 430, 240);
+		look.FingerMoveEnable();
 		Data.YouxiZhuangTai = Data.GState.GAME_MENU;
 		Scene.Drag(400, 240, 430, 240);
 

@@ -120,9 +120,10 @@ namespace UnityEngine
 	{
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
-		public Touch(Vector2 position, TouchPhase phase, Vector2 deltaPosition = default(Vector2))
+		public int fingerId;
+		public Touch(Vector2 position, TouchPhase phase, Vector2 deltaPosition = default(Vector2), int fingerId = 0)
 		{
-			this.position = position; this.phase = phase; this.deltaPosition = deltaPosition;
+			this.position = position; this.phase = phase; this.deltaPosition = deltaPosition; this.fingerId = fingerId;
 		}
 	}
 
