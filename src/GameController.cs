@@ -174,8 +174,9 @@ public class GameController : MonoBehaviour
 		}
 		
 
-	    // Index 1 sets 0.08, 2 sets 1.3, 12 sets 0.15 and every other index 0.1.
-	    switch (index)
+	    // The weapon in use (the kept one for 13): 1 sets 0.08, 2 sets 1.3, 12 sets 0.15 and every
+	    // other weapon 0.1.
+	    switch (Data.ShiYongQiang)
 	    {
 	        case 1:
 	            Player.ShootingInterval = 0.08f;

@@ -79,9 +79,7 @@ public class GunAnimation : MonoBehaviour {
         }
 
         canAttack = false;
-        // animation.clip is the component's default clip, not always the one playing.
-        string tempStr = animation.clip.name;
-        if (tempStr.Equals("deploy"))//当前动画为deploy时不播放
+        if (animation.IsPlaying("deploy"))//当前动画为deploy时不播放
         {
             return;
         }
@@ -145,8 +143,7 @@ public class GunAnimation : MonoBehaviour {
     private void DeployBomb()
     {
         canAttack = false;
-        string tempStr = animation.clip.name;
-        if (tempStr.Equals("draw"))
+        if (animation.IsPlaying("draw"))
         {
             return;
         }
