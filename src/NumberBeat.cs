@@ -19,7 +19,7 @@ public class NumberBeat : MonoBehaviour {
         number = float.Parse(GetComponent<UILabel>().text);
 		// The rate is the target per second, so the count reaches it in about one second. For
 		// example, at 300 the label shows about 150 after 0.5 s.
-		speedBeat = number / 1;
+		speedBeat = number;
 	}
 	
 	// Update is called once per frame
@@ -27,7 +27,7 @@ public class NumberBeat : MonoBehaviour {
 	
 		if( BeatNumber < number)
 		{
-			BeatNumber += speedBeat * 1f * Time.deltaTime;
+			BeatNumber += speedBeat * Time.deltaTime;
 			GetComponent<UILabel>().text = "" + System.Math.Round(BeatNumber);
 		}else{
 			GetComponent<UILabel>().text = "" + number;
