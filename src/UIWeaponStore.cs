@@ -51,11 +51,11 @@ public class UIWeaponStore : MonoBehaviour
     {
 		// Listeners are added here and never removed in the shown code, so this object must
 		// outlive the messages it handles.
-		Messenger.AddListener("ShowWeapons", new Callback(ShowWeapons));
-		Messenger.AddListener("ShowWeapon", new Callback(ShowWeapon));
-		Messenger.AddListener("updateStoreData", new Callback(UpdateStore));
-		Messenger<string>.AddListener("ResponseWeaponsBtn", new Callback<string>(ButtonOnClick));
-		Messenger<int>.AddListener ("UnlockGun",new Callback<int>(UnlockWeapon));
+		Messenger.AddListener("ShowWeapons", ShowWeapons);
+		Messenger.AddListener("ShowWeapon", ShowWeapon);
+		Messenger.AddListener("updateStoreData", UpdateStore);
+		Messenger<string>.AddListener("ResponseWeaponsBtn", ButtonOnClick);
+		Messenger<int>.AddListener ("UnlockGun",UnlockWeapon);
 		// Starts on the weapon currently in use, so the first ShowWeapon call reflects the
 		// equipped gun.
 		selectWeapon = Data.ShiYongQiang;
@@ -95,19 +95,18 @@ public class UIWeaponStore : MonoBehaviour
 		{
 			// Only indexes 0 to 10 get bullet and lock state; index 11, if present, keeps whatever
 			// state it had.
-			int a = i;
-			if(a >= 11) 
+			if(i >= 11) 
 			{
 				GunBulletTexts[i].gameObject.SetActive(false);
 				WeaponLocks[i].SetActive(false);
 				continue;
 			}
 
-			if(Data.YiYouQiang[a] == true) 
+			if(Data.YiYouQiang[i] == true) 
 			{
 				GunBulletTexts[i].gameObject.SetActive(true);
 				// Shows the stored clip limit followed by the literal "/X".
-				GunBulletTexts[i].text = "" + Data.DanHeShangXian[a] + "/X";
+				GunBulletTexts[i].text = "" + Data.DanHeShangXian[i] + "/X";
 				WeaponLocks[i].SetActive(false);
 			}
 			else
