@@ -101,7 +101,7 @@ public class GameController : MonoBehaviour
     
 	public static bool isMouseOverUI {//UI&3D嵌合，防止鼠标或者手指在UI上的时候触发手指触碰地面事件
 		get {
-			var mousePos = (Input.mousePosition);              
+			var mousePos = Input.mousePosition;              
 			var  obj = UICamera.Raycast(mousePos)?UICamera.lastHit.collider.gameObject:null;                        
 			if (obj != null)
 			{
@@ -214,14 +214,14 @@ public class GameController : MonoBehaviour
         // The persistent _Player keeps its own components and takes the new weapon's references
         // from the prefab copy.
         Player playerOne = playerObj.GetComponent<Player>();
-        Player playerTow = _mo.GetComponent<Player>();
-        playerOne.MuzzlePos = playerTow.MuzzlePos;
-        playerOne.PlayerCtrl = playerTow.PlayerCtrl;
-        playerOne.WeaponObject = playerTow.WeaponObject;
+        Player playerTwo = _mo.GetComponent<Player>();
+        playerOne.MuzzlePos = playerTwo.MuzzlePos;
+        playerOne.PlayerCtrl = playerTwo.PlayerCtrl;
+        playerOne.WeaponObject = playerTwo.WeaponObject;
 
         // Only index 11 carries a Grenade. Every other weapon clears it.
         if (index == 11)
-            playerOne.Grenade = playerTow.Grenade;
+            playerOne.Grenade = playerTwo.Grenade;
         else
             playerOne.Grenade = null;
 
@@ -300,9 +300,9 @@ public class GameController : MonoBehaviour
                 // A mine level places exactly one mine at a random MinePoint. With no points it
                 // places none.
                 int Mindex = UnityEngine.Random.Range(0, points.Length);
-                GameObject mine = points[Mindex];
+                GameObject minePoint = points[Mindex];
 
-                Instantiate(Mine, mine.transform.position, Quaternion.identity);
+                Instantiate(Mine, minePoint.transform.position, Quaternion.identity);
             }
 
         }
@@ -474,7 +474,7 @@ public class GameController : MonoBehaviour
 	{
 		
 		// Effects are spawned facing the camera.
-		GameObject _effect = Instantiate(HitGroundEff,point,Camera.mainCamera.transform.rotation) as GameObject;
+		Instantiate(HitGroundEff,point,Camera.mainCamera.transform.rotation);
 
 	}
 	
@@ -482,7 +482,7 @@ public class GameController : MonoBehaviour
 
 	public void CreateHitBodyEffect(Vector3 point)
 	{
-		GameObject _effect = Instantiate(HitEBodyEff,point,Camera.mainCamera.transform.rotation) as GameObject;
+		Instantiate(HitEBodyEff,point,Camera.mainCamera.transform.rotation);
 
 	}
 	
