@@ -15,7 +15,7 @@ Host.SetMouse(new Vector2(500, 240), false);
 Host.Step();
 
 int gun = Data.ShiYongQiang;
-Console.WriteLine("Level " + UIMenuBase.CurrentSelectLevel + " running: " + UIGameIn.instance.i + ", time " + UIGameIn.instance.TimeCount.ToString("F2") + " s");
+Console.WriteLine("Level " + UIMenuBase.CurrentSelectLevel + " running: " + UIGameIn.instance.isTiming + ", time " + UIGameIn.instance.TimeCount.ToString("F2") + " s");
 Console.WriteLine("Weapon in use: " + gun + ", bullets " + Data.QiangZiDan[gun] + ", boxes " + Data.DanHeShangXian[gun]);
 Console.WriteLine("Enemies: " + GameObject.FindGameObjectsWithTag("Gangsters").Length + " of " + EnemyManager.EnemyNumbers);
 Console.WriteLine("Player facing: " + GameController.PlayerTran.eulerAngles.y.ToString("F1") + " degrees");

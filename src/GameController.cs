@@ -402,7 +402,7 @@ public class GameController : MonoBehaviour
 		EnemyManager.instance.CreateEnemy();//开始游戏生成怪物
 
 		UIGameIn.instance.TimeCount = 0;
-		UIGameIn.instance.i = true;
+		UIGameIn.instance.isTiming = true;
         Enemy.Datas = new int[10];
         Enemy.MinEnemy = 0;
 		UIGameIn.instance.InitRank();//判断军衔

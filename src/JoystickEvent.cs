@@ -78,16 +78,16 @@ public class JoystickEvent : MonoBehaviour
                     {
                         // move joystick at the new touch position
                         Rect edit = JoystickBgImg.pixelInset;
-                        Vector2 o = Input.GetTouch(i).position;
+                        Vector2 touchPos = Input.GetTouch(i).position;
                         // Both joystick images are centred on the touch point before
                         // JoystickAdjust reads them.
-                        edit.x = o.x - edit.width * 0.5f;
-                        edit.y = o.y - edit.height * 0.5f;
+                        edit.x = touchPos.x - edit.width * 0.5f;
+                        edit.y = touchPos.y - edit.height * 0.5f;
                         JoystickBgImg.pixelInset = edit;
 
                         edit = JoyStickImg.pixelInset;
-                        edit.x = o.x - edit.width * 0.5f;
-                        edit.y = o.y - edit.height * 0.5f;
+                        edit.x = touchPos.x - edit.width * 0.5f;
+                        edit.y = touchPos.y - edit.height * 0.5f;
                         JoyStickImg.pixelInset = edit;
 
                         JoystickS.JoystickAdjust();

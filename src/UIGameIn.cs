@@ -10,9 +10,9 @@ public class UIGameIn : MonoBehaviour
 	/// <summary> 自动开火 </summary>
 	public static bool isAutoShoot;
 
-	/// <summary> 关卡计时，i 为真时计时 </summary>
+	/// <summary> 关卡计时，isTiming 为真时计时 </summary>
 	public float TimeCount;
-	public bool i;
+	public bool isTiming;
 
 	public GameObject MiniMap;
 	public GameObject HeadShot;
@@ -41,7 +41,7 @@ public class UIGameIn : MonoBehaviour
 
 	void Update()
 	{
-		if (!i)
+		if (!isTiming)
 		{
 			return;
 		}
@@ -49,7 +49,7 @@ public class UIGameIn : MonoBehaviour
 		//时间到，关卡失败
 		if (TimeCount >= UIMenuBase._instance.gameLevelDates[UIMenuBase.CurrentSelectLevel - 1].Times)
 		{
-			i = false;
+			isTiming = false;
 			Messenger.Broadcast("FailLevel");
 		}
 	}

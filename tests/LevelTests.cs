@@ -23,7 +23,7 @@ public class LevelTests
 		Assert.Equal(Data.DangQianJiQiang, Data.ShiYongQiang);
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Gangsters").Length);
 		Assert.Equal(3, EnemyManager.EnemyNumbers);
-		Assert.True(UIGameIn.instance.i);
+		Assert.True(UIGameIn.instance.isTiming);
 		Assert.Equal("Sergeant", Scene.Text("RankLabel"));
 		Assert.Equal(5, Data.CustomWaveShu);
 		Assert.Equal("0", Scene.Text("UserHeadShot"));
@@ -73,7 +73,7 @@ public class LevelTests
 
 		Scene.Steps(60, 1f);
 
-		Assert.False(UIGameIn.instance.i);
+		Assert.False(UIGameIn.instance.isTiming);
 		Assert.Equal(1, Data.ShiYongQiang);
 		Assert.False(oldGun);
 		Assert.True(Scene.PlayerOne.WeaponObject);
