@@ -55,9 +55,9 @@ public class CameraController : MonoBehaviour {
 				{
 					// The mouse delta is measured from the position stored at the end of the
 					// previous frame.
-					Vector3 position = Input.mousePosition - lastMousePos;
-					cursorVelocity.x += position.x * cursorSpeed.x * .2f;
-					cursorVelocity.y -= position.y * cursorSpeed.y * .2f;
+					Vector3 mouseDelta = Input.mousePosition - lastMousePos;
+					cursorVelocity.x += mouseDelta.x * cursorSpeed.x * .2f;
+					cursorVelocity.y -= mouseDelta.y * cursorSpeed.y * .2f;
 				}
 			}
 			//移动端点击
