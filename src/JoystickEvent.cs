@@ -78,7 +78,7 @@ public class JoystickEvent : MonoBehaviour
                     {
                         // move joystick at the new touch position
                         Rect edit = JoystickBgImg.pixelInset;
-                        Vector2 touchPos = Input.GetTouch(i).position;
+                        Vector2 touchPos = tempTouch.position;
                         // Both joystick images are centred on the touch point before
                         // JoystickAdjust reads them.
                         edit.x = touchPos.x - edit.width * 0.5f;
